@@ -151,6 +151,7 @@ namespace CHTutor
 			this.btnHelp.Name = "btnHelp";
 			this.btnHelp.TabIndex = 2;
 			this.btnHelp.Text = "&Help";
+			this.btnHelp.Click += new System.EventHandler(this.btnHelp_Click);
 			// 
 			// btnCancel
 			// 
@@ -201,6 +202,16 @@ namespace CHTutor
 			item.Characters = txtChars.Text;
 			item.Pinyin = new StringList(txtPinyin.Text,';',true);
 			item.Def = new StringList(txtDef.Text,';',false);
+		}
+
+		private void btnHelp_Click(object sender, System.EventArgs e)
+		{
+			MessageBox.Show(this,
+				"Characters: the Chinese characters of the entry.\r\n" +
+				"Pinyin: each syllable followed by its tone number 1-4, e.g. \"ni3 hao3\"; the dictionary shows the tones as marks.\r\n" +
+				"Definition: the meanings of the entry.\r\n" +
+				"Use ; to separate several options in Pinyin and Definition.",
+				"Help");
 		}
 
 		private void DictEditForm_Load(object sender, System.EventArgs e)
