@@ -51,7 +51,7 @@ namespace CHTutor
 			Load("save.dat", "600\t好\thao3; hao4\tgood; well\r\nWords\r\nWords\t600\r\n", true);
 			db.save("save.dat");
 			db.Clear();
-			Load("save.dat", File.ReadAllText("save.dat"), true);
+			db.load("save.dat", true);
 
 			DictItem di = (DictItem)Assert.Single(db.Items);
 			Assert.Equal(600, di.Key);

@@ -12,32 +12,42 @@ namespace CHTutor
 		private string dictFile = Path.Combine(Directory.GetCurrentDirectory(), "dict.dat");
 		private string configFile = Path.Combine(Directory.GetCurrentDirectory(), "config.xml");
 
-		// runs the program's start and answers its dialog from the dialog's own message loop
-		private static void Run(string[] args, Action<DictEditForm> answer)
+		// calls act, from the running message loop, on the first open form that match accepts
+		private static Timer WhenOpen(Predicate<Form> match, Action<Form> act)
 		{
-			Exception error = null;
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
 				foreach(Form f in Application.OpenForms)
 				{
-					if(f is DictEditForm)
+					if(match(f))
 					{
 						timer.Stop();
-						try
-						{
-							answer((DictEditForm)f);
-						}
-						catch(Exception ex)
-						{
-							error = ex;
-							f.Close();
-						}
+						act(f);
 						return;
 					}
 				}
 			};
+			return timer;
+		}
+
+		// runs the program's start and answers its dialog from the dialog's own message loop
+		private static void Run(string[] args, Action<DictEditForm> answer)
+		{
+			Exception error = null;
+			Timer timer = WhenOpen(delegate(Form f) { return f is DictEditForm; }, delegate(Form f)
+			{
+				try
+				{
+					answer((DictEditForm)f);
+				}
+				catch(Exception ex)
+				{
+					error = ex;
+					f.Close();
+				}
+			});
 			timer.Start();
 			Program.Main(args);
 			timer.Dispose();
@@ -106,21 +116,11 @@ namespace CHTutor
 		{
 			Form help = null;
 			string def = null;
-			Timer closer = new Timer();
-			closer.Interval = 100;
-			closer.Tick += delegate
+			Timer closer = WhenOpen(delegate(Form f) { return f.Text == "Help"; }, delegate(Form f)
 			{
-				foreach(Form f in Application.OpenForms)
-				{
-					if(f.Text == "Help")
-					{
-						closer.Stop();
-						help = f;
-						f.Close();
-						return;
-					}
-				}
-			};
+				help = f;
+				f.Close();
+			});
 			Run(new string[0], delegate(DictEditForm form)
 			{
 				Field(form, "txtDef").Text = "kept";
