@@ -114,9 +114,10 @@ namespace CHTutor
 
 		protected void load()
 		{
+			XmlTextReader xtr = null;
 			try
 			{
-				XmlTextReader xtr = new XmlTextReader(new FileStream(currDir + "\\config.xml",FileMode.Open));
+				xtr = new XmlTextReader(new FileStream(currDir + "\\config.xml",FileMode.Open));
 				xtr.XmlResolver = null;
 		
 				while(xtr.Read())
@@ -187,11 +188,15 @@ namespace CHTutor
 						}
 					}
 				}
-				xtr.Close();
 			}
 			catch(Exception ex)
 			{
 				System.Console.WriteLine(ex.ToString());
+			}
+			finally
+			{
+				if(xtr != null)
+					xtr.Close();
 			}
 		}
 		public void save()

@@ -12,6 +12,7 @@ namespace CHTutor
 
 		private Hashtable categories = new Hashtable();
 		private ArrayList cats = new ArrayList();
+		private string badFile = null;
 
 		private DictDB()
 		{
@@ -114,7 +115,7 @@ namespace CHTutor
 				sr = new StreamReader(filename);
 
 				if(replace)
-					items.Clear();
+					Clear();
 
 				string line = null; int pos = 0;
 				while((line = sr.ReadLine()) != null)
@@ -147,6 +148,8 @@ namespace CHTutor
 			}
 			catch(Exception ex)
 			{
+				if(sr != null)
+					badFile = filename;
 				Console.WriteLine("ERR: " + ex.Message);
 				Console.WriteLine(ex.StackTrace);
 			}
@@ -200,6 +203,11 @@ namespace CHTutor
 
 		public void save(string filename)
 		{
+			if(filename == badFile)
+			{
+				Console.WriteLine("ERR: Not saved, " + filename + " did not load whole");
+				return;
+			}
 			StreamWriter sw = new StreamWriter(filename);
 
 			foreach(DictItem di in items)

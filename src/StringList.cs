@@ -94,7 +94,8 @@ namespace CHTutor
 										break;
 									}
 								}
-								if(pos != -1)
+								// a, e and o take the mark, else the last of i and u
+								if(pos != -1 && vowels[ind] != 'i' && vowels[ind] != 'u')
 									break;
 							}
 							if(pos != -1)
@@ -104,6 +105,10 @@ namespace CHTutor
 								sb2[pos] = tones[ind + 5 * -('1' - last)];
 
 								sb.Append(sb2.ToString() + " ");
+							}
+							else
+							{
+								sb.Append(item + " ");
 							}
 						}
 						else

@@ -42,6 +42,7 @@ namespace CHTutor
 		{
 			Assert.Equal("mā má mă mà; ma", new StringList("ma1 ma2 ma3 ma4;ma", ';', true).Display);
 			Assert.Equal("nĭ hăo; zhōng wén", new StringList(" ni3  hao3 ; zhong1 wen2", ';', true).Display);
+			Assert.Equal("guì yŏu xióng; lv4", new StringList("gui4 you3 xiong2;lv4", ';', true).Display);
 			Assert.Equal("ma1; b", new StringList("ma1 ;b", ';', false).Display);
 		}
 	}
