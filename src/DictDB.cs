@@ -126,7 +126,7 @@ namespace CHTutor
 					{
 						// new category
 						if(fields[0].Trim() != "")
-							Inst.AddCategory(fields[0]);
+							AddCategory(fields[0]);
 					}
 					else if(fields.Length == 2)
 					{

@@ -33,8 +33,7 @@ namespace CHTutor
 		{
 			Pinyin = pinyin;
 
-			string[] items2 = items.Split((sep + "").ToCharArray());
-			foreach(string s in items2)
+			foreach(string s in items.Split(sep))
 				list.Add(s.Trim());
 
 			RefreshDisplay();
@@ -102,7 +101,7 @@ namespace CHTutor
 							{
 								System.Text.StringBuilder sb2 = new System.Text.StringBuilder(item.Substring(0,item.Length-1));
 								// magic formula for tone selection
-								sb2[pos] = tones[ind + 5 * -('1' - last)];
+								sb2[pos] = tones[ind + vowels.Length * (last - '1')];
 
 								sb.Append(sb2.ToString() + " ");
 							}
